@@ -45,10 +45,10 @@ public static class Player
 						Engine.Frame();
 					break;
 				case "drive":
-					truck.GetComponent<Rigidbody>().velocity = truck.transform.TransformDirection(Vector3.forward) * Number(argument);
+					truck?.GetComponent<Rigidbody>().velocity = truck.transform.TransformDirection(Vector3.forward) * Number(argument);
 					break;
 				case "roll":
-					truck.transform.eulerAngles.z += Number(argument);
+					truck?.transform.eulerAngles.z += Number(argument);
 					break;
 				case "show":
 					Show(output);

@@ -281,6 +281,7 @@ namespace UnityEngine
 			Time.timeScale = AudioListener.volume = 1;
 			Application.quit = false;
 			pressed = null;
+			pending = null;
 			Load(0);
 		}
 
@@ -299,8 +300,10 @@ namespace UnityEngine
 			foreach (var r in waiting)
 				if ((r.wait -= Time.deltaTime) <= 1e-4f)
 					Step(r);
-			if (pending is int index)
+			// Like Unity, a scene index that the build does not hold loads nothing.
+			if (pending is int index && index < scenes.Count)
 				Load(index);
+			pending = null;
 		}
 
 		// Runs a coroutine to its next yield; a WaitForSeconds waits scaled time, anything else one frame.
@@ -315,7 +318,6 @@ namespace UnityEngine
 
 		static void Load(int index)
 		{
-			pending = null;
 			objects.Clear();
 			routines.Clear();
 			Application.loadedLevel = index;

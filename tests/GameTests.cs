@@ -84,7 +84,7 @@ public class GameTests
 	[Fact]
 	public void MusicPressesCycleOffAndOn()
 	{
-		var output = Play(Menu + "click Music\nwait 0.1\nclick Music\nwait 0.1\nshow\nclick Music\nwait 0.1\nshow\nclick Music\nwait 0.1\nclick Sound\nclick Sound\nshow\n");
+		var output = Play(Menu + "click Music\nwait 0.1\nclick Music\nwait 0.1\nshow\nclick Music\nwait 0.1\nshow\nclick Music\nwait 0.1\nclick Sound\nclick Sound\nshow\nclick Play\nclick Truck1\nclick Level1\nwait 0.1\nshow\n");
 		var shows = Shows(output);
 		Assert.Contains("sprite=MusicOn", shows[0]);
 		Assert.Contains("\nMenu Music audio=on", shows[0]);
@@ -93,6 +93,8 @@ public class GameTests
 		Assert.Contains("sprite=MusicOn", shows[2]);
 		Assert.Contains("sprite=SoundOn", shows[2]);
 		Assert.Contains("\nMenu Sound audio=on", shows[2]);
+		Assert.Contains("\nRing audio=on", shows[3]);
+		Assert.Contains("\nLevel Music audio=on", shows[3]);
 	}
 
 	[Fact]
