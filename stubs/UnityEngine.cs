@@ -180,7 +180,7 @@ namespace UnityEngine
 		{
 			hitInfo = default;
 			float nearest = maxDistance;
-			foreach (var box in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled))
+			foreach (var box in Engine.Active<Collider>().Where(c => c.enabled))
 			{
 				float near = 0, far = maxDistance;
 				bool inside = true;
@@ -323,17 +323,18 @@ namespace UnityEngine
 			Application.loadedLevel = index;
 			output.WriteLine("scene " + index + " " + scenes[index].name);
 			scenes[index].build();
-			foreach (var b in Behaviours())
+			foreach (var b in Active<MonoBehaviour>().ToList())
 				Call(b, "Awake");
 			StartAll();
 		}
 
-		static List<MonoBehaviour> Behaviours() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+		// The components of type T on objects active in the hierarchy.
+		internal static IEnumerable<T> Active<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>();
 
 		// Start runs once on each enabled behaviour of an active object, before its first Update.
 		static List<MonoBehaviour> StartAll()
 		{
-			var behaviours = Behaviours().Where(b => b.enabled).ToList();
+			var behaviours = Active<MonoBehaviour>().Where(b => b.enabled).ToList();
 			foreach (var b in behaviours.Where(b => !b.started))
 			{
 				b.started = true;
