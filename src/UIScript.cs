@@ -176,11 +176,13 @@ public class UIScript : MonoBehaviour {
     public void BtnLevels()
     {
         loading.SetActive(true);
+        AudioListener.volume = 1;
         Application.LoadLevel(3);
     }
 
     public void btn_NextLevel()
     {
+        AudioListener.volume = 1;
         Application.LoadLevel(Application.loadedLevel + 1);
     }
 

@@ -18,8 +18,12 @@ public class musicSetting : MonoBehaviour {
     // Use this for initialization
     void Start () 
     {
-        PlayerPrefs.SetInt("Sound", 0);
-        PlayerPrefs.SetInt("Music", 0);
+        // The stored choices stay: the buttons and the menu sound are set to match them.
+        if (PlayerPrefs.GetInt("Sound") == 1)
+        {
+            toggleMusic();
+        }
+        count = PlayerPrefs.GetInt("Music");
 
     }
 

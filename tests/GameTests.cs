@@ -70,13 +70,16 @@ public class GameTests
 	[Fact]
 	public void SoundAndMusicButtonsSwitchTheAudioInMenuAndLevels()
 	{
-		var output = Play(Menu + "click Music\nclick Sound\nwait 0.1\nshow\nclick Play\nclick Truck1\nclick Level1\nwait 0.1\nshow\n");
+		var output = Play(Menu + "click Music\nclick Sound\nwait 0.1\nshow\nclick Play\nclick Truck1\nclick Level1\nwait 0.1\nshow\nclick Ok\nroll 90\nwait 0.1\nclick MainMenu\nwait 0.1\nshow\nclick Music\nclick Sound\nwait 0.1\nshow\n");
 		var shows = Shows(output);
-		var menu = shows[0];
-		Assert.Contains("\nSound interactable=True sprite=SoundOff at", menu);
-		Assert.Contains("\nMusic interactable=True sprite=MusicOff at", menu);
-		Assert.Contains("\nMenu Sound audio=off at", menu);
-		Assert.Contains("\nMenu Music audio=off at", menu);
+		// Back in the menu the choices stay, and one press of each turns it on again.
+		foreach (var (menu, state) in new[] { (shows[0], "Off"), (shows[2], "Off"), (shows[3], "On") })
+		{
+			Assert.Contains("\nSound interactable=True sprite=Sound" + state + " at", menu);
+			Assert.Contains("\nMusic interactable=True sprite=Music" + state + " at", menu);
+			Assert.Contains("\nMenu Sound audio=" + state.ToLower() + " at", menu);
+			Assert.Contains("\nMenu Music audio=" + state.ToLower() + " at", menu);
+		}
 		Assert.Contains("\nRing audio=off at", shows[1]);
 		Assert.Contains("\nLevel Music audio=off at", shows[1]);
 	}
@@ -178,6 +181,7 @@ public class GameTests
 	public void LevelDialogsPauseRestartAndMove()
 	{
 		Assert.EndsWith("scene 3 Level Selection\nAdMob interstitial\n0\n", Play(Level1 + "roll 90\nwait 0.1\nclick Levels\n"));
+		Assert.Equal(1, AudioListener.volume);
 		var output = Play(Level1 + "click Pause\nshow\nclick Resume\nclick Pause\nclick Restart\nclick Ok\n" + Finish + "click Restart\nclick Ok\n" + Finish + "show\nclick Next\nclick Ok\nclick Pause\nclick MainMenu\n");
 		Assert.Contains("scene 4 Level 1\nUnity ad\nscene 4 Level 1\n", output);
 		Assert.Contains("\nPause Dialog at", Shows(output)[0]);
