@@ -14,7 +14,7 @@ public class FingerFeedSplash : MonoBehaviour {
 
         // Both coroutines run together. Finger and feed slide in from 2 to 2.5 seconds, and scene
         // 1 loads at 5 seconds, as the hand's move ends.
-        StartCoroutine(nowAnimaterName());
+        StartCoroutine(AnimateFingerAndFeed());
         StartCoroutine(LoadScene());
 
 
@@ -26,7 +26,7 @@ public class FingerFeedSplash : MonoBehaviour {
 	}
 
 
-    public IEnumerator nowAnimaterName()
+    public IEnumerator AnimateFingerAndFeed()
     {
         yield return new WaitForSeconds(2.0f);
 
