@@ -58,7 +58,7 @@ public class GamePlay : MonoBehaviour
 		PlayerPrefs.SetInt("diamondscore", 0);
 		// Collected coins fly to screen point (0, height), the top-left corner, 4 units in front
 		// of the main camera.
-		this.targetPosition.y = (float)Screen.height;
+		this.targetPosition.y = Screen.height;
 		this.targetPosition.z = 4f;
 	}
 
@@ -145,14 +145,12 @@ public class GamePlay : MonoBehaviour
 	{
 		yield return new WaitForSeconds(3f);
 		this.showUI.Dia_Success();
-		yield break;
 	}
 
 	private IEnumerator disableSpeedChecktext()
 	{
 		yield return new WaitForSeconds(1f);
 		this.speedLimitStartText.SetActive(false);
-		yield break;
 	}
 
 	private IEnumerator CoinAnimation(float rate, Transform coin)
@@ -175,6 +173,5 @@ public class GamePlay : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(coin.gameObject);
 		}
-		yield break;
 	}
 }
