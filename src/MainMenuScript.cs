@@ -126,11 +126,9 @@ public class MainMenuScript : MonoBehaviour
 	{
 		this.isExitCalled = false;
 		this.exitDia.SetActive(false);
-		GameObject[] array = this.hideAll;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.hideAll.Length; i++)
 		{
-			GameObject gameObject = array[i];
-			gameObject.SetActive(true);
+			this.hideAll[i].SetActive(true);
 		}
 	}
 
@@ -142,11 +140,9 @@ public class MainMenuScript : MonoBehaviour
 			AdsTest.Instance._ShowChartboostIntertitial();
 			this.isExitCalled = true;
 			this.exitDia.SetActive(true);
-			GameObject[] array = this.hideAll;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < this.hideAll.Length; i++)
 			{
-				GameObject gameObject = array[i];
-				gameObject.SetActive(false);
+				this.hideAll[i].SetActive(false);
 			}
 		}
 	}
@@ -159,6 +155,5 @@ public class MainMenuScript : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		Advertisement.Show();
-		yield break;
 	}
 }
